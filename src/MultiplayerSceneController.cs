@@ -680,7 +680,7 @@ public class MultiplayerSceneController : MonoBehaviour
     }
 
     // Update player's point UI
-    public void UpdatePlayerPointUI(bool myAnswer)
+    public void UpdatePlayerPointUI(bool isCorrect)
     {
         GameObject answerObject = null;
 
@@ -709,7 +709,7 @@ public class MultiplayerSceneController : MonoBehaviour
 
         if (answerObject != null)
         {
-            if (myAnswer)
+            if (isCorrect)
             {
                 answerObject.transform.GetChild(0).gameObject.SetActive(true);
                 // Scores only ever increase here. ShowPlayingPanel is the only place that resets
@@ -928,7 +928,7 @@ public class MultiplayerSceneController : MonoBehaviour
     /// Runs after each answer. It records the opponent's result for the current logo, advances to
     /// the next of five logos, and either loads the next logo or ends the match.
     /// </summary>
-    public IEnumerator PlayNextLogo(bool prevAnswer)
+    public IEnumerator PlayNextLogo(bool isCorrect)
     {
         if (fakeMatch)
         {
@@ -936,9 +936,9 @@ public class MultiplayerSceneController : MonoBehaviour
             bool answer = false;
 
             // The simulated opponent answers correctly with a 1 in 5 chance, since Range(0, 5)
-            // returns 0 to 4. This happens only while its score is at most fakeOpponentMaxScore.
-            // With a max of 2 it can still reach 3.
-            if (opponentScore <= Configure.instance.fakeOpponentMaxScore && UnityEngine.Random.Range(0, 5) == 0)
+            // returns 0 to 4. This happens only while its score is below fakeOpponentMaxScore, so
+            // it stops at that maximum.
+            if (opponentScore < Configure.instance.fakeOpponentMaxScore && UnityEngine.Random.Range(0, 5) == 0)
             {
                 answer = true;
             }
@@ -960,9 +960,9 @@ public class MultiplayerSceneController : MonoBehaviour
 
             GenerateRandomLogo();
 
-            GameObject logoObject = GameObject.FindGameObjectWithTag("Logo");
-            logoObject.GetComponent<MultiplayerLogo>().ResetLogoUI();
-            logoObject.GetComponent<Logo>().MultiplayerShowClosedLogoUI();
+            GameObject fakeLogoObject = GameObject.FindGameObjectWithTag("Logo");
+            fakeLogoObject.GetComponent<MultiplayerLogo>().ResetLogoUI();
+            fakeLogoObject.GetComponent<Logo>().MultiplayerShowClosedLogoUI();
             yield break;
         }
 
@@ -980,7 +980,7 @@ public class MultiplayerSceneController : MonoBehaviour
         }
         else
         {
-            int answer = prevAnswer ? 1 : 0;
+            int answer = isCorrect ? 1 : 0;
             MultiplayerListener.Instance.BroadCastAnswer(answer);
             bool waiting = true;
             float waitingTime = 0.0f;
@@ -1173,10 +1173,10 @@ public class MultiplayerSceneController : MonoBehaviour
     private string MakeRandom()
     {
         LevelLoader.instance.quizType = QUIZ_TYPE.LOGO_QUIZ;
-        // Unity's integer Random.Range excludes the upper bound. With 5 entries, level is 1 to 4
-        // and logo is 1 to entry-1. The id looks like LOGO_QUIZ_3_7.
-        LevelLoader.instance.level = UnityEngine.Random.Range(1, Configure.instance.logoQuizLevelLogo.Count);
-        LevelLoader.instance.logo = UnityEngine.Random.Range(1, Configure.instance.logoQuizLevelLogo[LevelLoader.instance.level - 1]);
+        // Unity's integer Random.Range excludes the upper bound, so one is added: with 5 entries,
+        // level is 1 to 5 and logo is 1 to the entry. The id looks like LOGO_QUIZ_3_7.
+        LevelLoader.instance.level = UnityEngine.Random.Range(1, Configure.instance.logoQuizLevelLogo.Count + 1);
+        LevelLoader.instance.logo = UnityEngine.Random.Range(1, Configure.instance.logoQuizLevelLogo[LevelLoader.instance.level - 1] + 1);
 
         string logoID = LevelLoader.instance.quizType.ToString() + "_" + LevelLoader.instance.level.ToString() + "_" + LevelLoader.instance.logo.ToString();
 
