@@ -99,8 +99,14 @@ public class Host
 			Sprite sprite = image == null ? null : image.overrideSprite ?? image.sprite;
 			if (sprite != null) screen.Append(go.name + ": [" + sprite.name + "]\n");
 			if (raw != null && raw.texture != null) screen.Append(go.name + ": [" + raw.texture.name + "]\n");
-			if (button != null && !buttons.Contains(go.name)) buttons.Add(go.name + (button.interactable ? string.Empty : " (off)"));
+			if (button != null) buttons.Add(go.name + (button.interactable ? string.Empty : " (off)"));
 		}
-		return screen.Append("Buttons: " + string.Join(", ", buttons)).ToString();
+		List<string> names = new List<string>();
+		foreach (string name in buttons)
+		{
+			int count = buttons.FindAll(b => b == name).Count;
+			if (!names.Contains(name) && !names.Contains(name + " x" + count)) names.Add(count > 1 ? name + " x" + count : name);
+		}
+		return screen.Append("Buttons: " + string.Join(", ", names)).ToString();
 	}
 }
