@@ -84,19 +84,9 @@ public class AdsManager : MonoBehaviour
 	// Only a video watched to the end is rewarded
 	private void HandleShowResult(ShowResult result)
 	{
-		switch (result)
+		if (result == ShowResult.Finished)
 		{
-		case ShowResult.Finished:
 			GameObject.FindGameObjectWithTag("Shop Scene Controller").GetComponent<ShopSceneController>().OnVideoWatched();
-			break;
-
-		case ShowResult.Skipped:
-			Debug.Log("The video was skipped before the end.");
-			break;
-
-		case ShowResult.Failed:
-			Debug.Log("The video failed to be shown.");
-			break;
 		}
 	}
 }

@@ -31,7 +31,6 @@ public class GameData : MonoBehaviour
 	// Logo ids in the order they were first seen, so the file keeps its order
 	private List<string> logoIDs = new List<string>();
 	private Dictionary<string, LogoRecord> logoRecords = new Dictionary<string, LogoRecord>();
-	private bool loaded;
 
 	public static GameData instance = null;
 
@@ -61,7 +60,6 @@ public class GameData : MonoBehaviour
 	/// </summary>
 	public void LoadGameData()
 	{
-		loaded = true;
 		hint = 0;
 		logoIDs.Clear();
 		logoRecords.Clear();
@@ -69,7 +67,7 @@ public class GameData : MonoBehaviour
 		string path = FilePath();
 		if (!File.Exists(path))
 		{
-			hint = Configure.instance != null ? Configure.instance.defaultHintNumber : 0;
+			hint = Configure.instance.defaultHintNumber;
 			SaveGameData();
 			return;
 		}
@@ -158,27 +156,7 @@ public class GameData : MonoBehaviour
 			lines.Add(Language.logoStar + ": " + record.star.ToString());
 		}
 
-		try
-		{
-			if (!string.IsNullOrEmpty(Application.persistentDataPath))
-			{
-				Directory.CreateDirectory(Application.persistentDataPath);
-			}
-			File.WriteAllLines(FilePath(), lines);
-		}
-		catch (IOException e)
-		{
-			Debug.Log("Cannot save game data: " + e.Message);
-		}
-	}
-
-	// Loads the file on first use, in case nothing called LoadGameData yet
-	private void CheckLoaded()
-	{
-		if (!loaded)
-		{
-			LoadGameData();
-		}
+		File.WriteAllLines(FilePath(), lines);
 	}
 
 	#endregion
@@ -187,13 +165,11 @@ public class GameData : MonoBehaviour
 
 	public int GetHint()
 	{
-		CheckLoaded();
 		return hint;
 	}
 
 	public void SetHint(int number)
 	{
-		CheckLoaded();
 		hint = number;
 		SaveGameData();
 	}
@@ -227,7 +203,6 @@ public class GameData : MonoBehaviour
 	// null => current logo
 	private LogoRecord GetRecord(string id)
 	{
-		CheckLoaded();
 		if (id == null)
 		{
 			id = GetCurrentLogoID();
@@ -407,7 +382,6 @@ public class GameData : MonoBehaviour
 
 	public int GetTotalOpenLogo()
 	{
-		CheckLoaded();
 		int count = 0;
 		foreach (string id in logoIDs)
 		{
@@ -421,7 +395,6 @@ public class GameData : MonoBehaviour
 
 	public int GetQuizTypeOpenLogo(QUIZ_TYPE quizType)
 	{
-		CheckLoaded();
 		string prefix = quizType.ToString() + "_";
 		int count = 0;
 		foreach (string id in logoIDs)

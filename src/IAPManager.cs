@@ -57,12 +57,6 @@ public class IAPManager : MonoBehaviour, IStoreListener
 			return;
 		}
 
-		if (storeController == null)
-		{
-			Debug.Log("Store not initialized, hint pack " + pack + " not bought");
-			return;
-		}
-
 		storeController.InitiatePurchase(productID);
 	}
 

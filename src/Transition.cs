@@ -60,7 +60,7 @@ public class Transition : MonoBehaviour
 	private void SetAlpha(float alpha)
 	{
 		Color color = overlay.color;
-		color.a = alpha < 0f ? 0f : (alpha > 1f ? 1f : alpha);
+		color.a = Mathf.Clamp01(alpha);
 		overlay.color = color;
 	}
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine.Advertisements
 {
-	public enum ShowResult { Failed, Skipped, Finished }
+	public enum ShowResult { Finished }
 
 	public class ShowOptions
 	{
@@ -15,10 +15,7 @@ namespace UnityEngine.Advertisements
 		public static void Show(string placementId, ShowOptions options)
 		{
 			Debug.Log("Video played: " + placementId);
-			if (options != null && options.resultCallback != null)
-			{
-				options.resultCallback(ShowResult.Finished);
-			}
+			options.resultCallback(ShowResult.Finished);
 		}
 	}
 }

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace UnityEngine.Purchasing
 {
 	public enum ProductType { Consumable }
-	public enum PurchaseProcessingResult { Complete, Pending }
-	public enum PurchaseFailureReason { PaymentDeclined, ProductUnavailable }
+	public enum PurchaseProcessingResult { Complete }
+	public enum PurchaseFailureReason { PaymentDeclined }
 	public enum InitializationFailureReason { PurchasingUnavailable }
 
 	public interface IExtensionProvider { }
@@ -110,11 +110,7 @@ namespace UnityEngine.Purchasing
 			public void InitiatePurchase(string productId)
 			{
 				Product product = products.Find(p => p.definition.id == productId);
-				if (product == null)
-				{
-					listener.OnPurchaseFailed(new Product(new ProductDefinition(productId, ProductType.Consumable)), PurchaseFailureReason.ProductUnavailable);
-				}
-				else if (!paid)
+				if (!paid)
 				{
 					listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
 				}
