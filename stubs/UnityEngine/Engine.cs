@@ -39,8 +39,7 @@ namespace UnityEngine
 		/// <summary>A fresh player: no objects, time 0, empty PlayerPrefs.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in Objects(false)) go.destroyed = true;
-			roots.Clear();
+			foreach (Transform root in roots.ToArray()) DestroyNow(root.gameObject);
 			coroutines.Clear();
 			destroyQueue.Clear();
 			scenes.Clear();
