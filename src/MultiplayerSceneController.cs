@@ -1003,9 +1003,9 @@ public class MultiplayerSceneController : MonoBehaviour
                 if (waitingTime > maxWaitingTime)
                 {
                     Debug.Log("Next logo. Wait opponent answer too long. Continue as opponent quit mode");
-                    // CancelGame clears opponentQuit, so opponentQuit is set after it. The
-                    // remaining logos then run in opponent-quit mode.
-                    CancelGame();
+                    // The room is left but the listener kept (CancelGame would drop it and the
+                    // match would stall). The remaining logos then run in opponent-quit mode.
+                    MultiplayerListener.Instance.LeaveRoom();
                     opponentQuit = true;
                     break;
                 }   
@@ -1082,7 +1082,7 @@ public class MultiplayerSceneController : MonoBehaviour
                     if (waitingTime > maxWaitingTime)
                     {
                         Debug.Log("Next logo. Wait next logo info too long. Continue as opponent quit mode");
-                        CancelGame();
+                        MultiplayerListener.Instance.LeaveRoom();
                         opponentQuit = true;
                         break;
                     }
