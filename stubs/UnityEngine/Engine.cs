@@ -142,7 +142,6 @@ namespace UnityEngine
 		internal static void Destroy(Object obj)
 		{
 			if (obj is GameObject go) destroyQueue.Add(go);
-			else if (obj is Component c) c.gameObject.components.Remove(c);
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
@@ -208,7 +207,6 @@ namespace UnityEngine
 		{
 			frameCount++;
 			Time.time += dt;
-			Time.deltaTime = dt;
 			keysDown.Clear();
 			keysDown.UnionWith(keysNextFrame);
 			keysNextFrame.Clear();
