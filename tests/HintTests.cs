@@ -181,10 +181,11 @@ public class HintTests : Play
 		Run("tap Clue 1", "tap OK", "wait 1", "tap Close", "tap Bomb", "tap OK");
 		Run("tap Show Letter", "tap OK", "wait 1", "tap Slot 3");
 		Assert.Equal(86, Hints);
+		Run("tap Logos");
 
 		Restart();
-		Assert.Equal(86, Hints);
-		Run("tap Play", "wait 1", "tap Start 1", "wait 1");
+		AssertShows("Hint Count: 86");
+		Run("tap Hints", "tap Play", "wait 1", "tap Start 1", "wait 1");
 		AssertShows("Logo Count: 1", "Solved: [check]", "Stars: [star_complete1]");
 		Run("tap Logo 1", "wait 1");
 		AssertShows("Clue 1: [clue_open]", "Slot 1: [Z]", "Slot 3: [R]");

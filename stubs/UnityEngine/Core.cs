@@ -1,6 +1,6 @@
 // Stand-in for the rest of the Unity engine API the scripts call: time, screen, input,
-// application, PlayerPrefs, log, random, maths and value types, resources, assets, audio,
-// animator, vibration and the yield instructions.
+// application, PlayerPrefs (kept in a file in persistentDataPath), log, random, maths and value
+// types, resources, assets, audio, animator, vibration and the yield instructions.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -44,17 +44,42 @@ namespace UnityEngine
 		public static void Vibrate() { Engine.Write("Vibrate"); }
 	}
 
+	/// <summary>Kept as "KEY: value" lines in one file in persistentDataPath, so they survive a restart.</summary>
 	public static class PlayerPrefs
 	{
-		internal static readonly Dictionary<string, int> values = new Dictionary<string, int>();
+		static readonly Dictionary<string, int> values = new Dictionary<string, int>();
+		internal static string loadedFrom;
+
+		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "playerprefs.txt"); } }
+
+		static void Load()
+		{
+			if (loadedFrom == Application.persistentDataPath) return;
+			loadedFrom = Application.persistentDataPath;
+			values.Clear();
+			if (!File.Exists(FilePath)) return;
+			foreach (string line in File.ReadAllLines(FilePath))
+			{
+				string[] parts = line.Split(": ");
+				values[parts[0]] = int.Parse(parts[1]);
+			}
+		}
 
 		public static int GetInt(string key, int defaultValue = 0)
 		{
+			Load();
 			int value;
 			return values.TryGetValue(key, out value) ? value : defaultValue;
 		}
 
-		public static void SetInt(string key, int value) { values[key] = value; }
+		public static void SetInt(string key, int value)
+		{
+			Load();
+			values[key] = value;
+			List<string> lines = new List<string>();
+			foreach (KeyValuePair<string, int> pair in values) lines.Add(pair.Key + ": " + pair.Value);
+			File.WriteAllLines(FilePath, lines);
+		}
 	}
 
 	public static class Debug

@@ -36,7 +36,7 @@ namespace UnityEngine
 		public static bool QuitRequested { get; internal set; }
 		public static string ActiveScene { get; private set; }
 
-		/// <summary>A fresh player: no objects, time 0, empty PlayerPrefs.</summary>
+		/// <summary>A fresh player: no objects, time 0, PlayerPrefs read again from persistentDataPath.</summary>
 		public static void Reset()
 		{
 			foreach (Transform root in roots.ToArray()) DestroyNow(root.gameObject);
@@ -46,7 +46,7 @@ namespace UnityEngine
 			prefabs.Clear();
 			keysDown.Clear();
 			keysNextFrame.Clear();
-			PlayerPrefs.values.Clear();
+			PlayerPrefs.loadedFrom = null;
 			Log.Clear();
 			Errors.Clear();
 			pendingScene = null;
