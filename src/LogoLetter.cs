@@ -114,9 +114,10 @@ public class LogoLetter : MonoBehaviour
                     break;
             }
             var logoLetters = GameData.instance.GetListLogoLetters(null);
-            // The saved value is the 1-based suggestion order. int.Parse throws on a hint-revealed
-            // "5x" entry, but locked slots never reach this branch.
-            int order = int.Parse(logoLetters[index]);
+            // The saved value is the 1-based suggestion order, read in single play only: there a
+            // hint-revealed "5x" slot is locked and never reaches this branch, but a match may
+            // play a logo whose single-play save holds one.
+            int order = LevelLoader.instance.multiplayerMode ? 0 : int.Parse(logoLetters[index]);
             logoLetters[index] = "0";
 
             // Save game data

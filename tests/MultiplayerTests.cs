@@ -112,6 +112,10 @@ public class MultiplayerTests : Play
 	[Fact]
 	public void OnlineClientLoadsTheHostsLogoOrARandomOneOnAnotherDataVersion()
 	{
+		// Single play saves this logo's shown letter as "Nx"; the match's letter list is its own.
+		OpenLogo(1, 1);
+		Run("tap Show Letter", "tap OK", "wait 1", "tap Slot 1");
+		Restart();
 		SignIn();
 		Join("p_a");
 		Assert.True(Logged("I'm client"));
@@ -130,6 +134,11 @@ public class MultiplayerTests : Play
 			AssertShows("Opponent " + i + ": [wrong]", "Timer: Waiting for opponent");
 		}
 		Assert.DoesNotContain(Room.SentPackets, p => p[0] == 'S');
+		Room.Deliver(Packet('S', 1, 1, 1, 1), "p_a");
+		Run("wait 0.5");
+		Spell("Z");
+		Run("tap Slot 1");
+		Assert.Contains(screen.Split('\n'), l => l.StartsWith("Tile ") && l.EndsWith(": [Z]"));
 	}
 
 	[Fact]
