@@ -379,8 +379,8 @@ public class Logo : MonoBehaviour
 
 				string id = suggestionLetters[logoLetterOrder];
 				// Strips the trailing "0" bomb marker to recover the letter name, and hides the
-				// tile.
-				if (id.Contains("0"))
+				// tile. A lone "0" is the digit itself, not a bombed tile.
+				if (id.Length > 1 && id.EndsWith("0"))
 				{
 					id = id.Remove(id.Length - 1);
 					suggestionLetterObjects[i].transform.GetChild(0).gameObject.SetActive(false);
@@ -542,17 +542,17 @@ public class Logo : MonoBehaviour
 		SoundManager.instance.ButtonClickAudio();
 
 		// CheckHint only tests the balance and opens the buy-hints popup. The cost is not deducted
-		// here.
+		// here, and a clue already bought is not tested, as it is shown again free.
 		if (clue == 1)
 		{
-			if (CheckHint(Configure.instance.hintShowClue1Cost) == false)
+			if (GameData.instance.GetLogoHintStatus(GameData.instance.GetCurrentLogoID(), 1) == Language.statusClosed && CheckHint(Configure.instance.hintShowClue1Cost) == false)
 			{
 				return;
 			}
 		}
 		else if (clue == 2)
 		{
-			if (CheckHint(Configure.instance.hintShowClue2Cost) == false)
+			if (GameData.instance.GetLogoHintStatus(GameData.instance.GetCurrentLogoID(), 2) == Language.statusClosed && CheckHint(Configure.instance.hintShowClue2Cost) == false)
 			{
 				return;
 			}
@@ -1117,7 +1117,7 @@ public class Logo : MonoBehaviour
 				string id = suggestionLetters[logoLetterOrder];
 				// Only strips a stored bomb marker so the letter name resolves. Bombed tiles stay
 				// visible in this mode.
-				if (id.Contains("0"))
+				if (id.Length > 1 && id.EndsWith("0"))
 				{
 					id = id.Remove(id.Length - 1);
 				}

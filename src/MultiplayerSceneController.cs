@@ -352,13 +352,14 @@ public class MultiplayerSceneController : MonoBehaviour
 
     /// <summary>
     /// Returns to the idle state. It resets the game flags and logo history and cleans up the
-    /// listener when one exists. It does not reset finishGame or switch panels.
+    /// listener when one exists. It does not switch panels.
     /// </summary>
     public void CancelGame()
     {
         EnableMenuButtons();
 
         playingGame = false;
+        finishGame = false;
         fakeMatch = false;
         opponentQuit = false;
         quickMatchWaiting = false;

@@ -41,6 +41,11 @@ public class HintTests : Play
 		Run("wait 1");
 		AssertShows("Clue: A sleepy owl keeps watch over its name.", "Clue 1: [clue_open]");
 		Assert.Equal(9, Hints);
+		// Free even with no hints left: no buy-hints popup
+		GameData.instance.SetHint(0);
+		Run("tap Close", "tap Clue 1", "wait 1");
+		Assert.False(Shows("Description: " + Text.TextCheckHintDescription));
+		AssertShows("Clue: A sleepy owl keeps watch over its name.");
 	}
 
 	[Fact]
